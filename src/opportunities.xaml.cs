@@ -119,6 +119,11 @@ namespace SWOT
             SaveToFile(this.listBox2, "SWOTDir", "opportunities.txt");
         }
 
+        private void btnAbout_Click(object sender, RoutedEventArgs e)
+        {
+            this.NavigationService.Navigate(new Uri("/About.xaml", UriKind.Relative));
+        }
+
         private void listBox1_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Every selection change adds the selected item to listBox2, duplicates included.

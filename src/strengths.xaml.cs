@@ -192,6 +192,11 @@ namespace SWOT
             SaveToFile(this.listBox2, "SWOTDir", "strengths.txt");
         }
 
+        private void btnAbout_Click(object sender, RoutedEventArgs e)
+        {
+            this.NavigationService.Navigate(new Uri("/About.xaml", UriKind.Relative));
+        }
+
         private void textBox1_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
         {
             // An empty box adds nothing but is still cleared below.

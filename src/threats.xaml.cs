@@ -151,6 +151,11 @@ namespace SWOT
             SaveToFile(listBox2, "SWOTDir", "threats.txt");
         }
 
+        private void btnAbout_Click(object sender, RoutedEventArgs e)
+        {
+            NavigationService.Navigate(new Uri("/About.xaml", UriKind.Relative));
+        }
+
         /// <summary>
         /// Every selection copies the word across, so picking the same word again adds a second
         /// copy.

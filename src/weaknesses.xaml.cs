@@ -154,6 +154,11 @@ namespace SWOT
             SaveToFile(listBox2, "SWOTDir", "weaknesses.txt");
         }
 
+        private void btnAbout_Click(object sender, RoutedEventArgs e)
+        {
+            NavigationService.Navigate(new Uri("/About.xaml", UriKind.Relative));
+        }
+
         /// <summary>
         /// Each selection in the word list copies that word to the chosen list, so picking the same
         /// word twice adds it twice.
