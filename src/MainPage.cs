@@ -54,7 +54,7 @@ namespace SWOT {
         {
             get
             {
-                return (Visibility)this.Resources["PhoneLightThemeVisibility"] == Visibility.Visible;
+                return (Visibility)Application.Current.Resources["PhoneLightThemeVisibility"] == Visibility.Visible;
             }
         }
 
@@ -62,7 +62,7 @@ namespace SWOT {
         {
             get
             {
-                return (Visibility)this.Resources["PhoneDarkThemeVisibility"] == Visibility.Visible;
+                return (Visibility)Application.Current.Resources["PhoneDarkThemeVisibility"] == Visibility.Visible;
             }
         }
     }

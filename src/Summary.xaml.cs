@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.IO.IsolatedStorage;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Input;
+using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 using System.IO;
@@ -55,8 +57,8 @@ namespace SWOT
         {
             try
             {                
-                // The store handle is not disposed here, and each stream is closed only by the
-                // using block around its reader.
+                // The store handle is disposed once all four files are read, and each stream is
+                // closed only by the using block around its reader.
                 IsolatedStorageFile isoFile = IsolatedStorageFile.GetUserStoreForApplication();
 
                 // OpenOrCreate means a category that was never saved shows up as an empty list
@@ -102,6 +104,8 @@ namespace SWOT
                         listBox4.Items.Add(reader.ReadLine());
                     }
                 }
+
+                isoFile.Dispose();
             }
             catch
             {
@@ -127,28 +131,37 @@ namespace SWOT
         }
 
         /// <summary>
-        /// Removing the selected item only changes what is shown; the files on the phone are left
+        /// Removing the touched item only changes what is shown; the files on the phone are left
         /// as they were.
         /// </summary>
         private void listBox1_MouseEnter(object sender, MouseEventArgs e)
         {
-            // When nothing is selected, SelectedItem is null and the remove does nothing.
-            listBox1.Items.Remove(listBox1.SelectedItem);
-
+            RemoveTouched(listBox1, e);
         }
         private void listBox2_MouseEnter(object sender, MouseEventArgs e)
         {
-            listBox2.Items.Remove(listBox2.SelectedItem);
+            RemoveTouched(listBox2, e);
         }
 
         private void listBox3_MouseEnter(object sender, MouseEventArgs e)
         {
-            listBox3.Items.Remove(listBox3.SelectedItem);
+            RemoveTouched(listBox3, e);
         }
 
         private void listBox4_MouseEnter(object sender, MouseEventArgs e)
         {
-            listBox4.Items.Remove(listBox4.SelectedItem);
+            RemoveTouched(listBox4, e);
+        }
+
+        // The touch comes before the touched entry is selected, so the entry under the finger is
+        // found from the touch point and not from the selection.
+        private void RemoveTouched(ListBox lbox, MouseEventArgs e)
+        {
+            ListBoxItem touched = VisualTreeHelper.FindElementsInHostCoordinates(e.GetPosition(null), lbox).OfType<ListBoxItem>().FirstOrDefault();
+            if (touched != null)
+            {
+                lbox.Items.Remove(touched.Content);
+            }
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO.IsolatedStorage;
 using System.IO;
+using System.Linq;
 using Microsoft.Phone.Controls;
 using System.Windows;
 using System.Windows.Media;
@@ -101,8 +102,12 @@ namespace SWOT
             foreach (string[] item in Data)
             {
                 // The opportunities word is in column 2, so a CSV line with fewer than three
-                // columns throws IndexOutOfRangeException here.
-                this.listBox1.Items.Add(item[2]);
+                // columns throws IndexOutOfRangeException here. Loaded fires again each time the
+                // page is returned to, so words already listed are skipped.
+                if (!this.listBox1.Items.Contains(item[2]))
+                {
+                    this.listBox1.Items.Add(item[2]);
+                }
             }
             // Custom entries load after the built-in words, so duplicates of built-in words are
             // skipped.
@@ -111,7 +116,13 @@ namespace SWOT
 
         private void listBox2_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            this.listBox2.Items.Remove(this.listBox2.SelectedItem);
+            // The touch comes before the touched entry is selected, so the entry under the finger
+            // is found from the touch point and not from the selection.
+            ListBoxItem touched = VisualTreeHelper.FindElementsInHostCoordinates(e.GetPosition(null), this.listBox2).OfType<ListBoxItem>().FirstOrDefault();
+            if (touched != null)
+            {
+                this.listBox2.Items.Remove(touched.Content);
+            }
         }
 
         private void btnCreate_Click(object sender, RoutedEventArgs e)
@@ -152,7 +163,7 @@ namespace SWOT
         {
             get
             {
-                return (Visibility)this.Resources["PhoneLightThemeVisibility"] == Visibility.Visible;
+                return (Visibility)Application.Current.Resources["PhoneLightThemeVisibility"] == Visibility.Visible;
             }
         }
 
@@ -160,7 +171,7 @@ namespace SWOT
         {
             get
             {
-                return (Visibility)this.Resources["PhoneDarkThemeVisibility"] == Visibility.Visible;
+                return (Visibility)Application.Current.Resources["PhoneDarkThemeVisibility"] == Visibility.Visible;
             }
         }
 

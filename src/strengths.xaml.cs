@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO.IsolatedStorage;
 using System.IO;
+using System.Linq;
 using Microsoft.Phone.Controls;
 using System.Windows;
 using System.Windows.Media;
@@ -165,11 +166,15 @@ namespace SWOT
         {
             List<string[]> Data = new List<string[]>();
             // Column 0 of every CSV row becomes a listBox1 item; a blank line still yields one
-            // empty column.
+            // empty column. Loaded fires again each time the page is returned to, so words already
+            // listed are skipped.
             Data = parseCSV();
             foreach (string[] item in Data)
             {
-                this.listBox1.Items.Add(item[0]);
+                if (!this.listBox1.Items.Contains(item[0]))
+                {
+                    this.listBox1.Items.Add(item[0]);
+                }
             }
             // Custom entries load after the built-in words so that duplicates of built-in words
             // are skipped.
@@ -184,7 +189,13 @@ namespace SWOT
 
         private void listBox2_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            this.listBox2.Items.Remove(this.listBox2.SelectedItem);
+            // The touch comes before the touched entry is selected, so the entry under the finger
+            // is found from the touch point and not from the selection.
+            ListBoxItem touched = VisualTreeHelper.FindElementsInHostCoordinates(e.GetPosition(null), this.listBox2).OfType<ListBoxItem>().FirstOrDefault();
+            if (touched != null)
+            {
+                this.listBox2.Items.Remove(touched.Content);
+            }
         }
 
         private void btnCreate_Click(object sender, RoutedEventArgs e)
@@ -242,7 +253,7 @@ namespace SWOT
             {
                 // The cast requires the PhoneLightThemeVisibility resource to be present and hold
                 // a Visibility; if it is missing, an exception is thrown.
-                return (Visibility)this.Resources["PhoneLightThemeVisibility"] == Visibility.Visible;
+                return (Visibility)Application.Current.Resources["PhoneLightThemeVisibility"] == Visibility.Visible;
             }
         }
 
@@ -250,7 +261,7 @@ namespace SWOT
         {
             get
             {
-                return (Visibility)this.Resources["PhoneDarkThemeVisibility"] == Visibility.Visible;
+                return (Visibility)Application.Current.Resources["PhoneDarkThemeVisibility"] == Visibility.Visible;
             }
         }
     }

@@ -70,6 +70,8 @@ namespace SWOT
 
                         writer.Close();
                     }
+
+                    isoFile1.Dispose();
                 }
             }
         }
@@ -127,10 +129,14 @@ namespace SWOT
 
             parsedData = parseCSV();
 
+            // Loaded fires again each time the page is returned to, so words already listed are
+            // skipped.
             foreach (string[] word in parsedData)
             {
-                listBox1.Items.Add(word[3]);
-
+                if (!listBox1.Items.Contains(word[3]))
+                {
+                    listBox1.Items.Add(word[3]);
+                }
             }
 
             // Runs after the bundled words so user words that repeat them are skipped by the
@@ -143,7 +149,13 @@ namespace SWOT
         /// </summary>
         private void listBox2_MouseEnter(object sender, MouseEventArgs e)
         {
-            listBox2.Items.Remove(listBox2.SelectedItem);
+            // The touch comes before the touched entry is selected, so the entry under the finger
+            // is found from the touch point and not from the selection.
+            ListBoxItem touched = VisualTreeHelper.FindElementsInHostCoordinates(e.GetPosition(null), listBox2).OfType<ListBoxItem>().FirstOrDefault();
+            if (touched != null)
+            {
+                listBox2.Items.Remove(touched.Content);
+            }
         }
 
         private void btnCreate_Click(object sender, RoutedEventArgs e)
@@ -200,9 +212,9 @@ namespace SWOT
         {
             get
             {
-                // These theme resources are defined by the phone, and the lookup reaches them from
-                // the page's resources.
-                return (Visibility)(Resources["PhoneLightThemeVisibility"]) == Visibility.Visible;
+                // These theme resources are defined by the phone in the application resources,
+                // which the page's own resources do not reach.
+                return (Visibility)(Application.Current.Resources["PhoneLightThemeVisibility"]) == Visibility.Visible;
             }
         }
         //if theme is dark
@@ -210,7 +222,7 @@ namespace SWOT
         {
             get
             {
-                return (Visibility)(Resources["PhoneDarkThemeVisibility"]) == Visibility.Visible;
+                return (Visibility)(Application.Current.Resources["PhoneDarkThemeVisibility"]) == Visibility.Visible;
             }
         }
         /// <summary>
@@ -283,6 +295,8 @@ namespace SWOT
                         }
                         sr.Close();
                     }
+
+                    isoFile1.Dispose();
                 }
             }
         }
@@ -309,6 +323,8 @@ namespace SWOT
 
                         writer.Close();
                     }
+
+                    isoFile1.Dispose();
                 }
             }
         }

@@ -70,6 +70,8 @@ namespace SWOT
 
                         writer.Close();
                     }
+
+                    isoFile1.Dispose();
                 }
             }
         }
@@ -119,10 +121,14 @@ namespace SWOT
 
             parsedData = parseCSV();
 
+            // Loaded fires again each time the page is returned to, so words already listed are
+            // skipped.
             foreach (string[] word in parsedData)
             {
-                listBox1.Items.Add(word[1]);
-
+                if (!listBox1.Items.Contains(word[1]))
+                {
+                    listBox1.Items.Add(word[1]);
+                }
             }
 
             // Adds words the user typed earlier after the bundled ones, skipping any already
@@ -131,12 +137,18 @@ namespace SWOT
         }
 
         /// <summary>
-        /// A touch on the chosen list removes the selected entry; the saved file changes only when
+        /// A touch on the chosen list removes the touched entry; the saved file changes only when
         /// Create is pressed.
         /// </summary>
         private void listBox2_MouseEnter(object sender, MouseEventArgs e)
         {
-            listBox2.Items.Remove(listBox2.SelectedItem);
+            // The touch comes before the touched entry is selected, so the entry under the finger
+            // is found from the touch point and not from the selection.
+            ListBoxItem touched = VisualTreeHelper.FindElementsInHostCoordinates(e.GetPosition(null), listBox2).OfType<ListBoxItem>().FirstOrDefault();
+            if (touched != null)
+            {
+                listBox2.Items.Remove(touched.Content);
+            }
         }
         private void listBox1_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -203,9 +215,9 @@ namespace SWOT
         {
             get
             {
-                // The phone puts these theme resources into the application resources, and the
-                // lookup falls back to them from the page.
-                return (Visibility)(Resources["PhoneLightThemeVisibility"]) == Visibility.Visible;
+                // The phone puts these theme resources into the application resources, so they are
+                // looked up there and not in the page's own resources.
+                return (Visibility)(Application.Current.Resources["PhoneLightThemeVisibility"]) == Visibility.Visible;
             }
         }
         //if theme is dark
@@ -213,7 +225,7 @@ namespace SWOT
         {
             get
             {
-                return (Visibility)(Resources["PhoneDarkThemeVisibility"]) == Visibility.Visible;
+                return (Visibility)(Application.Current.Resources["PhoneDarkThemeVisibility"]) == Visibility.Visible;
             }
         }
 
@@ -268,6 +280,8 @@ namespace SWOT
                         }
                         sr.Close();
                     }
+
+                    isoFile1.Dispose();
                 }
             }
         }
@@ -294,6 +308,8 @@ namespace SWOT
 
                         writer.Close();
                     }
+
+                    isoFile1.Dispose();
                 }
             }
         }
