@@ -203,10 +203,10 @@ namespace SWOT
                     using (var myStore = IsolatedStorageFile.GetUserStoreForApplication())
                     {
 
-                        using (var writer = new StreamReader(stream))
+                        using (var reader = new StreamReader(stream))
                         {
                             string line;
-                            while ((line = writer.ReadLine()) != null)
+                            while ((line = reader.ReadLine()) != null)
                             {
                                 // Lines that match an existing listBox1 item are skipped, so
                                 // rereading after each new entry adds only new words.
@@ -215,7 +215,7 @@ namespace SWOT
                                     this.listBox1.Items.Add(line);
                                 }
                             }
-                            writer.Close();
+                            reader.Close();
                         }
                     }
                 }

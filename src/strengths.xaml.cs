@@ -81,10 +81,10 @@ namespace SWOT
                     using (var myStore = IsolatedStorageFile.GetUserStoreForApplication())
                     {
 
-                        using (var writer = new StreamReader(stream))
+                        using (var reader = new StreamReader(stream))
                         {
                             string line;
-                            while ((line = writer.ReadLine()) != null)
+                            while ((line = reader.ReadLine()) != null)
                             {
                                 // Entries already in listBox1 are skipped, so calling this again
                                 // after each new entry only adds what is new.
@@ -93,7 +93,7 @@ namespace SWOT
                                     this.listBox1.Items.Add(line);
                                 }
                             }
-                            writer.Close();
+                            reader.Close();
                         }
                     }
                 }

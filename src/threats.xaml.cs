@@ -88,9 +88,9 @@ namespace SWOT
             {
                 // The path must match the assembly name and the file's place in the project, or no
                 // stream is returned.
-                StreamResourceInfo sriCars = Application.GetResourceStream(new Uri("/SWOT;component/ListofWords.csv", UriKind.Relative));
+                StreamResourceInfo info = Application.GetResourceStream(new Uri("/SWOT;component/ListofWords.csv", UriKind.Relative));
 
-                using (StreamReader readFile = new StreamReader(sriCars.Stream))
+                using (StreamReader readFile = new StreamReader(info.Stream))
                 {
 
                     string line;
