@@ -46,21 +46,17 @@ namespace SWOT
                 // opportunities list with listBox2's contents.
                 using (var stream = store.OpenFile(directory + "\\" + filename, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                 {
-                    using (var myStore = IsolatedStorageFile.GetUserStoreForApplication())
+                    using (var writer = new StreamWriter(stream))
                     {
 
-                        using (var writer = new StreamWriter(stream))
+                        for (int i = 0; i < lbox.Items.Count; i++)
                         {
-
-                            for (int i = 0; i < lbox.Items.Count; i++)
-                            {
-                                // Each item is reached through the selection, so the last item
-                                // stays selected once saving is done.
-                                lbox.SelectedIndex = i;
-                                writer.Write(lbox.SelectedItem + "\n");
-                            }
-                            writer.Close();
+                            // Each item is reached through the selection, so the last item
+                            // stays selected once saving is done.
+                            lbox.SelectedIndex = i;
+                            writer.Write(lbox.SelectedItem + "\n");
                         }
+                        writer.Close();
                     }
                 }
             }
@@ -200,23 +196,19 @@ namespace SWOT
                 // lines.
                 using (var stream = store.OpenFile(directory + "\\" + filename, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read))
                 {
-                    using (var myStore = IsolatedStorageFile.GetUserStoreForApplication())
+                    using (var reader = new StreamReader(stream))
                     {
-
-                        using (var reader = new StreamReader(stream))
+                        string line;
+                        while ((line = reader.ReadLine()) != null)
                         {
-                            string line;
-                            while ((line = reader.ReadLine()) != null)
+                            // Lines that match an existing listBox1 item are skipped, so
+                            // rereading after each new entry adds only new words.
+                            if (!this.listBox1.Items.Contains(line))
                             {
-                                // Lines that match an existing listBox1 item are skipped, so
-                                // rereading after each new entry adds only new words.
-                                if (!this.listBox1.Items.Contains(line))
-                                {
-                                    this.listBox1.Items.Add(line);
-                                }
+                                this.listBox1.Items.Add(line);
                             }
-                            reader.Close();
                         }
+                        reader.Close();
                     }
                 }
             }
@@ -233,15 +225,12 @@ namespace SWOT
                 using (var stream = store.OpenFile(directory + "\\" + filename, System.IO.FileMode.Append, System.IO.FileAccess.Write))
                 {
 
-                    using (var myStore = IsolatedStorageFile.GetUserStoreForApplication())
+                    using (var writer = new StreamWriter(stream))
                     {
-                        using (var writer = new StreamWriter(stream))
-                        {
-                            // The entry ends with "\n" to match the separator that readuserinput
-                            // splits on.
-                            writer.Write(userinput + "\n");
-                            writer.Close();
-                        }
+                        // The entry ends with "\n" to match the separator that readuserinput
+                        // splits on.
+                        writer.Write(userinput + "\n");
+                        writer.Close();
                     }
                 }
             }

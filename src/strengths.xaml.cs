@@ -78,23 +78,19 @@ namespace SWOT
                 }
                 using (var stream = store.OpenFile(directory + "\\" + filename, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read))
                 {
-                    using (var myStore = IsolatedStorageFile.GetUserStoreForApplication())
+                    using (var reader = new StreamReader(stream))
                     {
-
-                        using (var reader = new StreamReader(stream))
+                        string line;
+                        while ((line = reader.ReadLine()) != null)
                         {
-                            string line;
-                            while ((line = reader.ReadLine()) != null)
+                            // Entries already in listBox1 are skipped, so calling this again
+                            // after each new entry only adds what is new.
+                            if (!this.listBox1.Items.Contains(line))
                             {
-                                // Entries already in listBox1 are skipped, so calling this again
-                                // after each new entry only adds what is new.
-                                if (!this.listBox1.Items.Contains(line))
-                                {
-                                    this.listBox1.Items.Add(line);
-                                }
+                                this.listBox1.Items.Add(line);
                             }
-                            reader.Close();
                         }
+                        reader.Close();
                     }
                 }
             }
@@ -114,23 +110,19 @@ namespace SWOT
                 }
                 using (var stream = store.OpenFile(directory + "\\" + filename, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                 {
-                    using (var myStore = IsolatedStorageFile.GetUserStoreForApplication())
+                    using (var writer = new StreamWriter(stream))
                     {
 
-                        using (var writer = new StreamWriter(stream))
+                        for (int i = 0; i < lbox.Items.Count; i++)
                         {
-
-                            for (int i = 0; i < lbox.Items.Count; i++)
-                            {
-                                // Each item is reached by moving the selection, which also leaves
-                                // the last item selected when the loop ends.
-                                lbox.SelectedIndex = i;
-                                // Items are separated by a bare "\n"; readuserinput's ReadLine
-                                // splits on that as well.
-                                writer.Write(lbox.SelectedItem + "\n");
-                            }
-                            writer.Close();
+                            // Each item is reached by moving the selection, which also leaves
+                            // the last item selected when the loop ends.
+                            lbox.SelectedIndex = i;
+                            // Items are separated by a bare "\n"; readuserinput's ReadLine
+                            // splits on that as well.
+                            writer.Write(lbox.SelectedItem + "\n");
                         }
+                        writer.Close();
                     }
                 }
             }
@@ -151,13 +143,10 @@ namespace SWOT
                 using (var stream = store.OpenFile(directory + "\\" + filename, System.IO.FileMode.Append, System.IO.FileAccess.Write))
                 {
 
-                    using (var myStore = IsolatedStorageFile.GetUserStoreForApplication())
+                    using (var writer = new StreamWriter(stream))
                     {
-                        using (var writer = new StreamWriter(stream))
-                        {
-                            writer.WriteLine(userinput);
-                            writer.Close();
-                        }
+                        writer.WriteLine(userinput);
+                        writer.Close();
                     }
                 }
             }

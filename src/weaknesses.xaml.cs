@@ -54,8 +54,6 @@ namespace SWOT
                 // also dropped from the file.
                 using (IsolatedStorageFileStream isoFileStream = isoFile.OpenFile(directory + "\\" + filename, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                 {
-                    IsolatedStorageFile isoFile1 = IsolatedStorageFile.GetUserStoreForApplication();
-
                     using (StreamWriter writer = new StreamWriter(isoFileStream))
                     {
                         for (int i = 0; i < lbox.Items.Count; i++)
@@ -70,8 +68,6 @@ namespace SWOT
 
                         writer.Close();
                     }
-
-                    isoFile1.Dispose();
                 }
             }
         }
@@ -264,8 +260,6 @@ namespace SWOT
 
                 using (IsolatedStorageFileStream isoFileStream = isoFile.OpenFile(directory + "\\" + filename, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read))
                 {
-                    IsolatedStorageFile isoFile1 = IsolatedStorageFile.GetUserStoreForApplication();
-
                     using (StreamReader sr = new StreamReader(isoFileStream))
                     {
                         String line;
@@ -280,8 +274,6 @@ namespace SWOT
                         }
                         sr.Close();
                     }
-
-                    isoFile1.Dispose();
                 }
             }
         }
@@ -300,16 +292,12 @@ namespace SWOT
 
                 using (IsolatedStorageFileStream isoFileStream = isoFile.OpenFile(directory + "\\" + filename, System.IO.FileMode.Append, System.IO.FileAccess.Write))
                 {
-                    IsolatedStorageFile isoFile1 = IsolatedStorageFile.GetUserStoreForApplication();
-
                     using (StreamWriter writer = new StreamWriter(isoFileStream))
                     {
                         writer.Write(userinput + "\n");
 
                         writer.Close();
                     }
-
-                    isoFile1.Dispose();
                 }
             }
         }
