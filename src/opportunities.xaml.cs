@@ -93,8 +93,7 @@ namespace SWOT
         }
         private void listBox1_Loaded(object sender, RoutedEventArgs e)
         {
-            List<string[]> Data = new List<string[]>();
-            Data = parseCSV();
+            List<string[]> Data = parseCSV();
             foreach (string[] item in Data)
             {
                 // The opportunities word is in column 2, so a CSV line with fewer than three

@@ -153,11 +153,10 @@ namespace SWOT
         }
         private void LayoutRoot_Loaded(object sender, RoutedEventArgs e)
         {
-            List<string[]> Data = new List<string[]>();
             // Column 0 of every CSV row becomes a listBox1 item; a blank line still yields one
             // empty column. Loaded fires again each time the page is returned to, so words already
             // listed are skipped.
-            Data = parseCSV();
+            List<string[]> Data = parseCSV();
             foreach (string[] item in Data)
             {
                 if (!this.listBox1.Items.Contains(item[0]))

@@ -113,9 +113,7 @@ namespace SWOT
         /// </summary>
         private void listBox1_Loaded(object sender, RoutedEventArgs e)
         {
-            List<string[]> parsedData = new List<string[]>();
-
-            parsedData = parseCSV();
+            List<string[]> parsedData = parseCSV();
 
             // Loaded fires again each time the page is returned to, so words already listed are
             // skipped.
