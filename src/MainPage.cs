@@ -11,10 +11,9 @@ namespace SWOT {
             InitializeComponent();
         }
         /// <summary>
-        /// Despite its name, this never writes: it deletes the named file if present and ignores
-        /// lbox, so callers pass null.
+        /// Deletes the named file if present; the folder is made if it is missing.
         /// </summary>
-        private void SaveToFile(ListBox lbox, string directory, string filename)
+        private void DeleteFile(string directory, string filename)
         {
             using (var store = IsolatedStorageFile.GetUserStoreForApplication())
             {
@@ -40,14 +39,14 @@ namespace SWOT {
             {
                 // All eight list files are removed, both the chosen lists and the user's own word
                 // lists, for every SWOT section.
-                SaveToFile(null, "SWOTDir", "strengths.txt");
-                SaveToFile(null, "SWOTDir", "weaknesses.txt");
-                SaveToFile(null, "SWOTDir", "opportunities.txt");
-                SaveToFile(null, "SWOTDir", "threats.txt");
-                SaveToFile(null, "SWOTDir", "userstrengths.txt");
-                SaveToFile(null, "SWOTDir", "userweaknesses.txt");
-                SaveToFile(null, "SWOTDir", "useropportunities.txt");
-                SaveToFile(null, "SWOTDir", "userthreats.txt");
+                DeleteFile("SWOTDir", "strengths.txt");
+                DeleteFile("SWOTDir", "weaknesses.txt");
+                DeleteFile("SWOTDir", "opportunities.txt");
+                DeleteFile("SWOTDir", "threats.txt");
+                DeleteFile("SWOTDir", "userstrengths.txt");
+                DeleteFile("SWOTDir", "userweaknesses.txt");
+                DeleteFile("SWOTDir", "useropportunities.txt");
+                DeleteFile("SWOTDir", "userthreats.txt");
             }
         }
         public bool IsLightTheme
