@@ -171,7 +171,7 @@ namespace SWOT
             listBox2.Items.Add(listBox1.SelectedItem);
         }
 
-        private void textbox1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void textBox1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
 
         }
